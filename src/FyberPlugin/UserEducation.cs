@@ -1,0 +1,18 @@
+/*
+ * User targeting value for the highest education level reached.
+ */
+namespace FyberPlugin
+{
+	public enum UserEducation
+	{
+		other,
+		none,
+		high_school,
+		in_college,
+		some_college,
+		associates,
+		bachelors,
+		masters,
+		doctorate
+	}
+}

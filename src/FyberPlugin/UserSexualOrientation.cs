@@ -1,0 +1,13 @@
+/*
+ * User targeting value for sexual orientation, including unknown.
+ */
+namespace FyberPlugin
+{
+	public enum UserSexualOrientation
+	{
+		straight,
+		bisexual,
+		gay,
+		unknown
+	}
+}

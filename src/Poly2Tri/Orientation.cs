@@ -1,0 +1,12 @@
+/*
+ * Turn direction of three points: clockwise, counterclockwise or collinear.
+ */
+namespace Poly2Tri
+{
+	public enum Orientation
+	{
+		CW,
+		CCW,
+		Collinear
+	}
+}
