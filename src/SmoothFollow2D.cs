@@ -127,7 +127,6 @@ public class SmoothFollow2D : MonoBehaviour
 			gc.GetComponent<SpriteRenderer> ().enabled = false;
 		}
 		
-		hide_paid_buttons ();
 		read_noads_timebreak ();
 		show_lvl_name ();
 		
@@ -223,7 +222,7 @@ public class SmoothFollow2D : MonoBehaviour
 		mybutton.onClick.AddListener (() => {
 			buy_product ("ghost_car_replay_no_limits");
 		});
-	
+		hide_paid_buttons ();
 	}
 	
 	public void buy_product (string sku)

@@ -903,7 +903,7 @@ public class player : MonoBehaviour
         {
 			last_reset_time = Time.time;
             Text hs = GameObject.Find("Canvas/highscore").GetComponent<Text>();
-            Text info = GameObject.Find("Canvas/info").GetComponent<Text>();
+            Text info = GameObject.Find("Canvas").transform.Find("info").GetComponent<Text>();
 
             if (hs != null)
             {
