@@ -51,11 +51,11 @@ public static class Program
 			drive (seconds, false);
 			Console.WriteLine ("time: " + text ("time_counter"));
 			Console.WriteLine (text ("Canvas/end_info/y_best") + ", stars: " + stars ("Canvas/end_info"));
-			Console.WriteLine (text ("Canvas/end_info/position"));
+			Console.WriteLine (text ("Canvas/end_info/position") + "; highscores shown: " + text ("Canvas/highscore").Trim ().Replace ("\n", ", "));
 
 			click ("Canvas/end_info/retry");
 			frame ();
-			Console.WriteLine ("retry; highscores:\n" + text ("Canvas/highscore").TrimEnd ());
+			Console.WriteLine ("retry; highscores shown: " + text ("Canvas/highscore").Trim ().Replace ("\n", ", "));
 			drive (seconds, true);
 
 			click ("Canvas/end_info/back_to_menu");

@@ -74,6 +74,7 @@ public static class Scenes
 
 	static void car (GameObject root)
 	{
+		root.name = "CAR";
 		Rigidbody2D body = add (root, "woz", 0, 0.5f, typeof(player), typeof(Rigidbody2D), typeof(Collider2D)).GetComponent<Rigidbody2D> ();
 		body.mass = 10;
 		foreach (string name in new[] { "kolo_przod", "kolo_tyl" }) {
