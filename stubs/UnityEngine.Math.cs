@@ -16,8 +16,6 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public static Vector2 zero { get { return new Vector2 (0, 0); } }
-
 		public static Vector2 right { get { return new Vector2 (1, 0); } }
 
 		public static Vector2 up { get { return new Vector2 (0, 1); } }
@@ -78,8 +76,6 @@ namespace UnityEngine
 	public struct Quaternion
 	{
 		public Vector3 eulerAngles;
-
-		public static Quaternion identity { get { return new Quaternion (); } }
 
 		public static Quaternion Euler (float x, float y, float z)
 		{

@@ -80,7 +80,7 @@ public class MenuTests : Game
 		Assert.Equal (0, at ("vehicle_select_menu/kontener1").x);
 		Assert.Equal (-250, at ("vehicle_select_menu/kontener0").x);
 		Assert.False (sm.go.GetComponent<Button> ().interactable);
-		Assert.True (sm.buy.activeSelf);
+		Assert.NotNull (GameObject.Find ("Canvas/vehicle_select_menu/buy"));
 		for (int i = 0; i < 5; i++) {
 			click ("Canvas/vehicle_select_menu/next");
 		}
