@@ -34,7 +34,7 @@ public class wheel : MonoBehaviour {
 	}
 	void OnCollisionEnter2D (Collision2D coll){
 		if(coll.gameObject.tag == "ground" || coll.gameObject.tag == "elewator"){
-			calywoz.GetComponent<player>().ground_touch = false;
+			calywoz.GetComponent<player>().ground_touch = true;
 		}
 	}
 }

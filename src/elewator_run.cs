@@ -43,7 +43,7 @@ public class elewator_run : MonoBehaviour
 	{
 		
 		if (run_allowed) {		
-			Vector3 udt = new Vector3 (0, (10 * Time.fixedDeltaTime), 0);
+			Vector3 udt = new Vector3 (0, (10 * Time.deltaTime), 0);
 			gameObject.transform.position += udt;
 			
 			car = GameObject.Find ("CAR/woz");

@@ -60,7 +60,7 @@ public class elewator_simple_run : MonoBehaviour
 		ele = gameObject.transform.position;
 		
 		if (faza == 0) {
-			posit = new Vector3 (5 * Time.fixedDeltaTime, 0, 0);
+			posit = new Vector3 (5 * Time.deltaTime, 0, 0);
 			ele = ele + posit;
 			gameObject.transform.position = ele;
 			move_car (posit);
@@ -71,7 +71,7 @@ public class elewator_simple_run : MonoBehaviour
 		
 		
 		if (faza == 1) {
-			posit = new Vector3 (0, 5 * Time.fixedDeltaTime, 0);
+			posit = new Vector3 (0, 5 * Time.deltaTime, 0);
 			ele = ele + posit;
 			gameObject.transform.position = ele;
 			move_car (posit);
@@ -81,7 +81,7 @@ public class elewator_simple_run : MonoBehaviour
 		}
 		
 		if (faza == 2) {
-			posit = new Vector3 (-5 * Time.fixedDeltaTime, 0, 0);
+			posit = new Vector3 (-5 * Time.deltaTime, 0, 0);
 			ele = ele + posit;
 			gameObject.transform.position = ele;
 			move_car (posit);

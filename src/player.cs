@@ -440,8 +440,8 @@ public class player : MonoBehaviour
             time_show.text = total_time_finished.ToString("F2");
 
             ga.LogEvent("level", "position", "finish", 1);
-			Camera.main.GetComponent<HSController>().send_score(_dane.player_name, System.Convert.ToString(total_time_finished), _dane.last_replay);
             write_points();
+			Camera.main.GetComponent<HSController>().send_score(_dane.player_name, System.Convert.ToString(total_time_finished), _dane.build_replay);
             next_point = 100000;
             string fname = "best_" + _dane.level.ToString() + "_" + _dane.vehicle_pos_menu.ToString();
             string repname = "replay_" + _dane.level.ToString() + "_" + _dane.vehicle_pos_menu.ToString();

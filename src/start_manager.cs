@@ -20,6 +20,7 @@ public class start_manager : MonoBehaviour {
 	public GameObject buy;
 	public GameObject rate;
 	private GameObject show_text_name_car;
+	private Color star_dark = new Color (0.3f, 0.3f, 0.3f, 1);
 
 	void Start() {
 		if ((manag = GameObject.Find("game_manager")) == null) {
@@ -160,7 +161,7 @@ public class start_manager : MonoBehaviour {
 
   if (Input.GetKeyUp (KeyCode.Escape)) {
 
-			if (_dane.menu_type == "level_select_menu" || _dane.menu_type == "level_select_menu2" || _dane.menu_type == "level_select_menu3" || _dane.menu_type == "level_select_menu4") {
+			if (_dane.menu_type == "level_select_menu" || _dane.menu_type == "level_select_menu2" || _dane.menu_type == "level_select_menu3" || _dane.menu_type == "level_select_menu4" || _dane.menu_type == "level_select_menu5") {
 				change_screen ("vehicle_select_menu");
 			} else if (_dane.menu_type == "vehicle_select_menu") {
 				change_screen ("main_menu");
@@ -280,14 +281,20 @@ public class start_manager : MonoBehaviour {
 				star_obj = GameObject.Find ("Canvas/level_select_menu/panel_lvl" + i.ToString () + "/star1");
 				if (_dane.star_check(1, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 				star_obj = GameObject.Find ("Canvas/level_select_menu/panel_lvl" + i.ToString () + "/star2");
 				if (_dane.star_check(2, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 				star_obj = GameObject.Find ("Canvas/level_select_menu/panel_lvl" + i.ToString () + "/star3");
 				if (_dane.star_check(3, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 			}
 
@@ -311,14 +318,20 @@ public class start_manager : MonoBehaviour {
 				star_obj = GameObject.Find ("Canvas/level_select_menu2/panel_lvl" + i.ToString () + "/star1");
 				if (_dane.star_check(1, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 				star_obj = GameObject.Find ("Canvas/level_select_menu2/panel_lvl" + i.ToString () + "/star2");
 				if (_dane.star_check(2, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 				star_obj = GameObject.Find ("Canvas/level_select_menu2/panel_lvl" + i.ToString () + "/star3");
 				if (_dane.star_check(3, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 			}
 
@@ -343,14 +356,20 @@ public class start_manager : MonoBehaviour {
 				star_obj = GameObject.Find ("Canvas/level_select_menu3/panel_lvl" + i.ToString () + "/star1");
 				if (_dane.star_check(1, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 				star_obj = GameObject.Find ("Canvas/level_select_menu3/panel_lvl" + i.ToString () + "/star2");
 				if (_dane.star_check(2, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 				star_obj = GameObject.Find ("Canvas/level_select_menu3/panel_lvl" + i.ToString () + "/star3");
 				if (_dane.star_check(3, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 			}
 
@@ -374,14 +393,20 @@ public class start_manager : MonoBehaviour {
 				star_obj = GameObject.Find ("Canvas/level_select_menu4/panel_lvl" + i.ToString () + "/star1");
 				if (_dane.star_check(1, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 				star_obj = GameObject.Find ("Canvas/level_select_menu4/panel_lvl" + i.ToString () + "/star2");
 				if (_dane.star_check(2, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 				star_obj = GameObject.Find ("Canvas/level_select_menu4/panel_lvl" + i.ToString () + "/star3");
 				if (_dane.star_check(3, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 			}
 
@@ -405,14 +430,20 @@ public class start_manager : MonoBehaviour {
 				star_obj = GameObject.Find ("Canvas/level_select_menu5/panel_lvl" + i.ToString () + "/star1");
 				if (_dane.star_check(1, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 				star_obj = GameObject.Find ("Canvas/level_select_menu5/panel_lvl" + i.ToString () + "/star2");
 				if (_dane.star_check(2, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 				star_obj = GameObject.Find ("Canvas/level_select_menu5/panel_lvl" + i.ToString () + "/star3");
 				if (_dane.star_check(3, i, time) == true) {
 					star_obj.GetComponent<Image>().color = new Color32 (255, 255, 225, 255);
+				} else {
+					star_obj.GetComponent<Image>().color = star_dark;
 				}
 			}
 		}

@@ -18,6 +18,7 @@ public class trig_crate_jump : MonoBehaviour {
 	public bool trig1;
 
 	bool object_rdy;
+	int touching;
 
 	// Use this for initialization
 	void Start () {
@@ -87,11 +88,15 @@ public class trig_crate_jump : MonoBehaviour {
 			if(coll.gameObject.tag == "wheel" || coll.gameObject.name == "Crate1"){
 				object_rdy = true;
 				jumper = coll.gameObject;
+				touching++;
 			}
 		}
 	}
 
 	void OnCollisionExit2D (Collision2D coll){
-		object_rdy = false;
+		if(coll.gameObject.tag == "wheel" || coll.gameObject.name == "Crate1"){
+			touching--;
+			object_rdy = touching > 0;
+		}
 	}
 }

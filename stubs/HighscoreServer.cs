@@ -16,7 +16,7 @@ using System.Web;
 
 public class HighscoreServer : IDisposable
 {
-	class Score
+	public class Score
 	{
 		public string level, car, id, name, replay;
 		public float time;
@@ -24,7 +24,7 @@ public class HighscoreServer : IDisposable
 	}
 
 	HttpListener listener = new HttpListener ();
-	List<Score> scores = new List<Score> ();
+	public List<Score> scores = new List<Score> ();
 	public List<string> starts = new List<string> ();
 	public bool bonus_offered = true;
 	public string url;

@@ -35,6 +35,8 @@ public class LevelObjectTests : Game
 		frames ();
 		float car = y ("CAR/woz");
 		send ("lift", "OnCollisionEnter2D", "CAR/kolo_tyl");
+		frames (32);
+		Assert.Equal (15, y ("lift"), 2);
 		frames (80);
 		Assert.Equal (19.8f, y ("lift"));
 		Assert.InRange (y ("CAR/woz") - car, 9.7f, 10.1f);
@@ -49,6 +51,8 @@ public class LevelObjectTests : Game
 		send ("platform", "OnCollisionEnter2D", "CAR/kolo_tyl");
 		frames (64);
 		Assert.Equal (150, p.transform.position.x);
+		frames (128);
+		Assert.InRange (p.transform.position.x, 155, 155.1f);
 		frames (900);
 		Vector3 end = p.transform.position;
 		Assert.True (end.x < 155.5f && end.y > 40);
@@ -166,7 +170,9 @@ public class LevelObjectTests : Game
 		obj ("Crate2", 0, 0, typeof(Collider2D));
 		frames ();
 		send ("switch2", "OnTriggerStay2D", "Crate1");
+		send ("Brace", "OnCollisionEnter2D", "CAR/kolo_przod");
 		send ("Brace", "OnCollisionEnter2D", "Crate1");
+		send ("Brace", "OnCollisionExit2D", "CAR/kolo_przod");
 		frames (64);
 		Assert.Equal (0, crate.velocity.y);
 		frames (66);

@@ -90,6 +90,7 @@ public class LevelTests : Game
 		Assert.Equal ("3.00", text ("time_counter"));
 		Assert.Equal (3f, PlayerPrefs.GetFloat ("best_1_0"));
 		Assert.StartsWith ("0|0|1500|", PlayerPrefs.GetString ("replay_1_0"));
+		Assert.Equal (PlayerPrefs.GetString ("replay_1_0"), server.scores [0].replay);
 		Assert.Equal (0, Time.timeScale);
 		Assert.Equal (0, at ("Canvas/end_info").x);
 		Assert.Equal ("Your best: 3.00", text ("Canvas/end_info/y_best"));

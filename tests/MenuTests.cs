@@ -140,6 +140,9 @@ public class MenuTests : Game
 		Assert.False (find<Button> (p + "lvl_button").interactable);
 		Assert.Equal ("position: ---", text ("Canvas/level_select_menu2/panel_lvl5/posit"));
 		Assert.True (find<Button> ("Canvas/level_select_menu2/panel_lvl5/lvl_button").interactable);
+		dane.vehicle_pos_menu = 5;
+		sm.change_screen ("level_select_menu2");
+		Assert.False (lit (p + "star1"));
 	}
 
 	[Fact]
