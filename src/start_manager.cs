@@ -30,18 +30,16 @@ public class start_manager : MonoBehaviour {
 		}
 		_dane = manag.GetComponent<share> ();
 
-		GameObject g1;
-
-		manag=g1 = GameObject.Find ("GAv4");
-		if (g1 == null) {
-			manag=manag=(GameObject)Instantiate (Resources.Load ("GAv4")) as GameObject;
+		manag = GameObject.Find ("GAv4");
+		if (manag == null) {
+			manag = Instantiate (Resources.Load ("GAv4")) as GameObject;
 			manag.name = "GAv4";
 		}
 		ga = manag.GetComponent<GoogleAnalyticsV4> ();
 
-		manag=g1 = GameObject.Find ("OpenIABEventManager");
-		if (g1 == null) {
-			manag=manag=(GameObject)Instantiate (Resources.Load ("OpenIABEventManager")) as GameObject;
+		manag = GameObject.Find ("OpenIABEventManager");
+		if (manag == null) {
+			manag = Instantiate (Resources.Load ("OpenIABEventManager")) as GameObject;
 			manag.name = "OpenIABEventManager";
 		}
 
@@ -229,11 +227,9 @@ public class start_manager : MonoBehaviour {
 		if (hidden >= 5) {
 			GameObject g=GameObject.Find ("Canvas/main_menu/screen/");
 			if (g.transform.localPosition.x != 0) {
-				string tmpstr = string.Empty;
 				g.transform.localPosition = Vector3.zero;
 				g=GameObject.Find ("Canvas/main_menu/screen/debug");
-				tmpstr = "Player id: " + _dane.uniq_id;
-				g.GetComponent<Text>().text = tmpstr;
+				g.GetComponent<Text>().text = "Player id: " + _dane.uniq_id;
 			}
 			else {
 				g.transform.localPosition = new Vector3 (-400, 0, 0);
