@@ -27,7 +27,6 @@ public class SmoothFollow2D : MonoBehaviour
 		if (manag == null) {
 			manag = Instantiate (Resources.Load ("game_manager")) as GameObject;
 			manag.name = "game_manager";
-			_dane = manag.GetComponent<share> ();
 		}
 		_dane = manag.GetComponent<share> ();
 		manag = GameObject.Find ("GAv4");
@@ -102,7 +101,7 @@ public class SmoothFollow2D : MonoBehaviour
 		Text highscores_object = GameObject.Find ("Canvas/highscore").GetComponent<Text> ();
 		Text info_object = GameObject.Find ("Canvas/info").GetComponent<Text> ();
 		
-		if ((highscores_object != null)) {
+		if (highscores_object != null) {
 			
 			if (_dane.highscore_text) {
 				highscores_object.enabled = true;
@@ -496,7 +495,7 @@ public class SmoothFollow2D : MonoBehaviour
 	
 	public void show_lvl_name ()
 	{
-		Text lvl_object = GameObject.Find ("Canvas/title_lvl").GetComponent<UnityEngine.UI.Text> ();
+		Text lvl_object = GameObject.Find ("Canvas/title_lvl").GetComponent<Text> ();
 		if (lvl_object != null) {
 			lvl_object.text = "unknown";
 		
@@ -598,7 +597,7 @@ public class SmoothFollow2D : MonoBehaviour
 			interval = 0;
 		
 		
-		UnityEngine.UI.Text highscores_object = GameObject.Find ("Canvas/highscore").GetComponent<UnityEngine.UI.Text> ();
+		Text highscores_object = GameObject.Find ("Canvas/highscore").GetComponent<Text> ();
 		interval++;
 		if (interval > 3) {
 			interval = 0;
