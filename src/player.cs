@@ -55,7 +55,7 @@ public class player : MonoBehaviour
 	
     private GameObject ghost;
     private GameObject wp,wt;
-    private string one;
+    private string ghost_point;
 
     private float g_time, g_time_last;
     private float g_pox,g_poy,g_roz,g_kppox,g_kppoy, g_ktpox,g_ktpoy;
@@ -475,14 +475,14 @@ public class player : MonoBehaviour
 	
     void go_left()
     {
-		float one_ang = gameObject.GetComponent<Rigidbody2D>().angularVelocity;
+		float ang_vel = gameObject.GetComponent<Rigidbody2D>().angularVelocity;
         if (ground_touch == false)
         {
-            if(one_ang > 0 )
+            if(ang_vel > 0 )
 			{
 				gameObject.GetComponent<Rigidbody2D>().angularVelocity = 0;
 			}
-			if( one_ang > -50 )
+			if( ang_vel > -50 )
 			{
 				calywoz.GetComponent<Rigidbody2D>().AddTorque(-2000.0f * Time.deltaTime);
 			}
@@ -516,14 +516,14 @@ public class player : MonoBehaviour
 
     void go_right()
     {
-		float one_ang = gameObject.GetComponent<Rigidbody2D>().angularVelocity;
+		float ang_vel = gameObject.GetComponent<Rigidbody2D>().angularVelocity;
         if (ground_touch == false)
         {
-			if(one_ang < 0 )
+			if(ang_vel < 0 )
 			{
 				gameObject.GetComponent<Rigidbody2D>().angularVelocity = 0;
 			}
-            if (one_ang < 50)
+            if (ang_vel < 50)
             {
                 calywoz.GetComponent<Rigidbody2D>().AddTorque(2000.0f * Time.deltaTime);
             }
@@ -751,37 +751,37 @@ public class player : MonoBehaviour
 
         if (ghost != null)
         {
-            if (temp_replay == string.Empty && one == string.Empty)
+            if (temp_replay == string.Empty && ghost_point == string.Empty)
             {
                 _dane.is_replay = false;
                 return;
             }
-            if (one == string.Empty)
+            if (ghost_point == string.Empty)
             {
                 curr_pos = ghost.transform.position;
                 curr_rot = ghost.transform.eulerAngles;
                 curr_poswp = wp.transform.position;
                 curr_poswt = wt.transform.position;
 
-                one = temp_replay.Substring(0, temp_replay.IndexOf("/") + 1);
+                ghost_point = temp_replay.Substring(0, temp_replay.IndexOf("/") + 1);
                 temp_replay = temp_replay.Remove(0, temp_replay.IndexOf("/") + 1);
-                g_time = System.Convert.ToSingle(one.Substring(0, one.IndexOf("|"))) / 1000;
-                one = one.Remove(0, one.IndexOf("|") + 1);
-                g_pox = System.Convert.ToSingle(one.Substring(0, one.IndexOf("|"))) / 1000;
-                one = one.Remove(0, one.IndexOf("|") + 1);
-                g_poy = System.Convert.ToSingle(one.Substring(0, one.IndexOf("|"))) / 1000;
-                one = one.Remove(0, one.IndexOf("|") + 1);
-                g_kppox = System.Convert.ToSingle(one.Substring(0, one.IndexOf("|"))) / 1000;
-                one = one.Remove(0, one.IndexOf("|") + 1);
-                g_kppoy = System.Convert.ToSingle(one.Substring(0, one.IndexOf("|"))) / 1000;
-                one = one.Remove(0, one.IndexOf("|") + 1);
-                g_ktpox = System.Convert.ToSingle(one.Substring(0, one.IndexOf("|"))) / 1000;
-                one = one.Remove(0, one.IndexOf("|") + 1);
-                g_ktpoy = System.Convert.ToSingle(one.Substring(0, one.IndexOf("|"))) / 1000;
-                one = one.Remove(0, one.IndexOf("|") + 1);
-                g_side = System.Convert.ToInt32(one.Substring(0, one.IndexOf("|")));
-                one = one.Remove(0, one.IndexOf("|") + 1);
-                g_roz = System.Convert.ToSingle(one.Substring(0, one.IndexOf("/"))) / 10000;
+                g_time = System.Convert.ToSingle(ghost_point.Substring(0, ghost_point.IndexOf("|"))) / 1000;
+                ghost_point = ghost_point.Remove(0, ghost_point.IndexOf("|") + 1);
+                g_pox = System.Convert.ToSingle(ghost_point.Substring(0, ghost_point.IndexOf("|"))) / 1000;
+                ghost_point = ghost_point.Remove(0, ghost_point.IndexOf("|") + 1);
+                g_poy = System.Convert.ToSingle(ghost_point.Substring(0, ghost_point.IndexOf("|"))) / 1000;
+                ghost_point = ghost_point.Remove(0, ghost_point.IndexOf("|") + 1);
+                g_kppox = System.Convert.ToSingle(ghost_point.Substring(0, ghost_point.IndexOf("|"))) / 1000;
+                ghost_point = ghost_point.Remove(0, ghost_point.IndexOf("|") + 1);
+                g_kppoy = System.Convert.ToSingle(ghost_point.Substring(0, ghost_point.IndexOf("|"))) / 1000;
+                ghost_point = ghost_point.Remove(0, ghost_point.IndexOf("|") + 1);
+                g_ktpox = System.Convert.ToSingle(ghost_point.Substring(0, ghost_point.IndexOf("|"))) / 1000;
+                ghost_point = ghost_point.Remove(0, ghost_point.IndexOf("|") + 1);
+                g_ktpoy = System.Convert.ToSingle(ghost_point.Substring(0, ghost_point.IndexOf("|"))) / 1000;
+                ghost_point = ghost_point.Remove(0, ghost_point.IndexOf("|") + 1);
+                g_side = System.Convert.ToInt32(ghost_point.Substring(0, ghost_point.IndexOf("|")));
+                ghost_point = ghost_point.Remove(0, ghost_point.IndexOf("|") + 1);
+                g_roz = System.Convert.ToSingle(ghost_point.Substring(0, ghost_point.IndexOf("/"))) / 10000;
             }
             if ((Time.time - start_point) <= g_time)
             {
@@ -800,7 +800,7 @@ public class player : MonoBehaviour
             }
             else
             {
-                one = string.Empty;
+                ghost_point = string.Empty;
                 g_time_last = (Time.time - start_point);
             }
         }
@@ -814,7 +814,7 @@ public class player : MonoBehaviour
     {
 	    next_point = Time.time;
 
-        int one = Camera.main.GetComponent<SmoothFollow2D>().get_side();
+        int side = Camera.main.GetComponent<SmoothFollow2D>().get_side();
         _dane.build_replay = _dane.build_replay + ((int)((next_point - start_point) * 1000)).ToString() + "|" +
         ((int)(this.gameObject.transform.position.x * 1000)).ToString() + "|" +
         ((int)(this.gameObject.transform.position.y * 1000)).ToString() + "|" +
@@ -822,7 +822,7 @@ public class player : MonoBehaviour
         ((int)(kolo_przod.transform.position.y * 1000)).ToString() + "|" +
         ((int)(kolo_tyl.transform.position.x * 1000)).ToString() + "|" +
         ((int)(kolo_tyl.transform.position.y * 1000)).ToString() + "|" +
-        one.ToString() + "|" + 
+        side.ToString() + "|" + 
         ((int)(this.gameObject.transform.eulerAngles.z * 10000)).ToString() + "/";
     }
 
