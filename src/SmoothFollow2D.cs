@@ -250,21 +250,21 @@ public class SmoothFollow2D : MonoBehaviour
 	{
 		GameObject star = null; 
 	
-		string bt = "best_" + _dane.level.ToString () + "_" + _dane.vehicle_pos_menu.ToString ();
-		float b = _dane.get_set_float_save (bt, 0f);
+		string best_key = "best_" + _dane.level.ToString () + "_" + _dane.vehicle_pos_menu.ToString ();
+		float best_time = _dane.get_set_float_save (best_key, 0f);
 	
 		star = GameObject.Find ("Canvas/end_info/star1");
-		if (_dane.star_check (1, _dane.level, b)) {
+		if (_dane.star_check (1, _dane.level, best_time)) {
 			star.GetComponent<Image> ().color = new Color32 (255, 255, 225, 255);
 		}
 	
 		star = GameObject.Find ("Canvas/end_info/star2");
-		if (_dane.star_check (2, _dane.level, b)) {
+		if (_dane.star_check (2, _dane.level, best_time)) {
 			star.GetComponent<Image> ().color = new Color32 (255, 255, 225, 255);
 		}
 	
 		star = GameObject.Find ("Canvas/end_info/star3");
-		if (_dane.star_check (3, _dane.level, b)) {
+		if (_dane.star_check (3, _dane.level, best_time)) {
 			star.GetComponent<Image> ().color = new Color32 (255, 255, 225, 255);
 		}
 	
@@ -288,8 +288,8 @@ public class SmoothFollow2D : MonoBehaviour
 	
 		start_game_time ();
 	
-		System.DateTime bt = System.DateTime.Now.AddSeconds (14400);
-		_dane.get_set_string_save ("ads_break", bt.ToBinary ().ToString ());
+		System.DateTime break_end = System.DateTime.Now.AddSeconds (14400);
+		_dane.get_set_string_save ("ads_break", break_end.ToBinary ().ToString ());
 	
 		read_noads_timebreak ();
 		hide_noads_screen ();
@@ -544,23 +544,23 @@ public class SmoothFollow2D : MonoBehaviour
 	
 	public void change_lvl (int step)
 	{
-		int yl = _dane.level + step;
-		if (yl < 1) {
-			yl = 1;
+		int new_level = _dane.level + step;
+		if (new_level < 1) {
+			new_level = 1;
 		}
-		if (yl > _dane.max_level) {
-			yl = 1;
+		if (new_level > _dane.max_level) {
+			new_level = 1;
 		}
 	
-		_dane.level = yl;
+		_dane.level = new_level;
 		_dane.replay_completed = false;
 		_dane.is_replay = false;
 	
-		if (_dane.attempts [yl - 1] > 0 || _dane.no_ads_no_level_limits) {
+		if (_dane.attempts [new_level - 1] > 0 || _dane.no_ads_no_level_limits) {
 			SceneManager.LoadScene ("lvl" + System.Convert.ToString (_dane.level));
 		} else {
 			_dane.watch_ads ();
-			_dane.attempts [yl - 1] = _dane.every_attempt_ads;
+			_dane.attempts [new_level - 1] = _dane.every_attempt_ads;
 			SceneManager.LoadScene ("lvl" + System.Convert.ToString (_dane.level));
 		}
 		
