@@ -175,48 +175,48 @@ public class start_manager : MonoBehaviour {
 	}
 
 	public void hide_payed_buttons() {
-		GameObject buutton = null;
+		GameObject button = null;
 		if (_dane.ghost_car_replay_no_limits) {
-			buutton = GameObject.Find ("Canvas/level_select_menu/ghostcar_button");
-			if (buutton != null) {
-				buutton.SetActive (false);
+			button = GameObject.Find ("Canvas/level_select_menu/ghostcar_button");
+			if (button != null) {
+				button.SetActive (false);
 			}
 
-			buutton = GameObject.Find ("Canvas/level_select_menu2/ghostcar_button");
-			if (buutton != null) {
-				buutton.SetActive (false);
+			button = GameObject.Find ("Canvas/level_select_menu2/ghostcar_button");
+			if (button != null) {
+				button.SetActive (false);
 			}
 
-			buutton = GameObject.Find ("Canvas/level_select_menu3/ghostcar_button");
-			if (buutton != null) {
-				buutton.SetActive (false);
+			button = GameObject.Find ("Canvas/level_select_menu3/ghostcar_button");
+			if (button != null) {
+				button.SetActive (false);
 			}
 
-			buutton = GameObject.Find ("Canvas/level_select_menu4/ghostcar_button");
-			if (buutton != null) {
-				buutton.SetActive (false);
+			button = GameObject.Find ("Canvas/level_select_menu4/ghostcar_button");
+			if (button != null) {
+				button.SetActive (false);
 			}
 		}
 
 		if (_dane.no_ads_no_level_limits) {
-			buutton = GameObject.Find ("Canvas/level_select_menu/NoAds_button");
-			if (buutton != null) {
-				buutton.SetActive (false);
+			button = GameObject.Find ("Canvas/level_select_menu/NoAds_button");
+			if (button != null) {
+				button.SetActive (false);
 			}
 
-			buutton = GameObject.Find ("Canvas/level_select_menu2/NoAds_button");
-			if (buutton != null) {
-				buutton.SetActive (false);
+			button = GameObject.Find ("Canvas/level_select_menu2/NoAds_button");
+			if (button != null) {
+				button.SetActive (false);
 			}
 
-			buutton = GameObject.Find ("Canvas/level_select_menu3/NoAds_button");
-			if (buutton != null) {
-				buutton.SetActive (false);
+			button = GameObject.Find ("Canvas/level_select_menu3/NoAds_button");
+			if (button != null) {
+				button.SetActive (false);
 			}
 
-			buutton = GameObject.Find ("Canvas/level_select_menu4/NoAds_button");
-			if (buutton != null) {
-				buutton.SetActive (false);
+			button = GameObject.Find ("Canvas/level_select_menu4/NoAds_button");
+			if (button != null) {
+				button.SetActive (false);
 			}
 		}
 	}
@@ -715,28 +715,28 @@ public class start_manager : MonoBehaviour {
 		}
 	}
 
-	public void hide_cars(int tmp) {
-		if (tmp == 0) {
+	public void hide_cars(int car) {
+		if (car == 0) {
 			GameObject g = GameObject.Find("vehicle_select_menu/kontener0");
 			g.GetComponent<RectTransform> ().anchoredPosition = new Vector3 (-250, 0, 0);
 		}
-		else if (tmp == 1) {
+		else if (car == 1) {
 			GameObject g = GameObject.Find("vehicle_select_menu/kontener1");
 			g.GetComponent<RectTransform> ().anchoredPosition = new Vector3 (-250, 0, 0);
 		}
-		else if (tmp == 2) {
+		else if (car == 2) {
 			GameObject g = GameObject.Find("vehicle_select_menu/kontener2");
 			g.GetComponent<RectTransform> ().anchoredPosition = new Vector3 (-250, 0, 0);
 		}
-		else if (tmp == 3) {
+		else if (car == 3) {
 			GameObject g = GameObject.Find("vehicle_select_menu/kontener3");
 			g.GetComponent<RectTransform> ().anchoredPosition = new Vector3 (-250, 0, 0);
 		}
-		else if (tmp == 4) {
+		else if (car == 4) {
 			GameObject g = GameObject.Find("vehicle_select_menu/kontener4");
 			g.GetComponent<RectTransform> ().anchoredPosition = new Vector3 (-250, 0, 0);
 		}
-		else if (tmp == 5) {
+		else if (car == 5) {
 			GameObject g = GameObject.Find("vehicle_select_menu/kontener5");
 			g.GetComponent<RectTransform> ().anchoredPosition = new Vector3 (-250, 0, 0);
 		}
