@@ -29,7 +29,7 @@ public class trig_tricky_lock : MonoBehaviour {
 			}
 			tr1 = GameObject.Find("switch1");
 			tr2 = GameObject.Find("switch2");
-			if(tr1.GetComponent<trig_tricky_lock>().tr1 && tr2.GetComponent<trig_tricky_lock>().tr2){
+			if(tr1.GetComponent<trig_tricky_lock>().trig1 && tr2.GetComponent<trig_tricky_lock>().trig2){
 				GameObject locker = GameObject.Find("ramp_lock");
 				locker.GetComponent<HingeJoint2D>().useMotor = true;
 				locker = GameObject.Find("Crate1");
